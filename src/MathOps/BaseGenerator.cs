@@ -6,7 +6,7 @@ namespace MathOps
     /// Holds the settings a level's problem generator works from; derived classes fill it in their
     /// constructors.
     /// </summary>
-    public class BaseGenerator
+    public partial class BaseGenerator
     {
         #region Properties
 
@@ -65,29 +65,6 @@ namespace MathOps
         public int FinalResult { get; set; }
 
         public bool SingleResult { get; set; }
-
-        #endregion
-        #region Public Methods
-
-        /// <summary>
-        /// Only four properties are set here; numExponentials feeds EasyExponent, width feeds
-        /// EasyAddition and count feeds EasyDivision, while NumOperands, EasySubtraction and
-        /// EasyMultiplication keep their current values.
-        /// </summary>
-        public void SetParameters(
-            int finalResult,
-            int exponentialBase, 
-            int numExponentials,
-            int width, 
-            int count)
-        {
-
-            FinalResult = finalResult;
-            EasyBase = exponentialBase;
-            EasyExponent = numExponentials;
-            EasyAddition = width;
-            EasyDivision = count;
-        }
 
         #endregion
     }

@@ -2,7 +2,7 @@ using System;
 
 namespace MathOps
 {
-    public class BaseGenerator : IProblemGenerator
+    public partial class BaseGenerator : IProblemGenerator
     {
         private int _result;
         private int _range1;
@@ -15,7 +15,6 @@ namespace MathOps
         /// the values 1 to 3 to choose from.
         /// </summary>
         private const int minValue = 4;
-        protected Operand[] RequiredOps;
 
         protected void SetParameters(int result, int range1, int range2, int range3, int range4)
         {

@@ -11,7 +11,7 @@ namespace MathOps
         /// Tries every ordering and bracket shape of the four numbers and returns the distinct
         /// valid ways to reach result.
         /// </summary>
-        public static List<OperationsResult> GetResults(int v1, int v2, int v3, int v4, int result, Operand[] requiredOps)
+        public static List<OperationsResult> GetResults(int v1, int v2, int v3, int v4, int result, Operand[] requiredOps = null)
         {
             List<OperationsResult> res = new List<OperationsResult>();
             var perms = GetPermutations(v1, v2, v3, v4);

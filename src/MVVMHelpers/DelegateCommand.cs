@@ -1,0 +1,43 @@
+namespace MVVMHelpers
+{
+    using System;
+    using System.Windows.Input;
+
+    /// <summary>
+    /// A command that runs its action only when its check allows it.
+    /// </summary>
+    public class DelegateCommand : ICommand
+    {
+        private readonly Action _execute;
+        private readonly Func<bool> _canExecute;
+
+        public DelegateCommand(Action execute, Func<bool> canExecute)
+        {
+            _execute = execute;
+            _canExecute = canExecute;
+        }
+
+        public event EventHandler CanExecuteChanged;
+
+        public bool CanExecute()
+        {
+            return _canExecute();
+        }
+
+        public void Execute()
+        {
+            if (CanExecute())
+                _execute();
+        }
+
+        bool ICommand.CanExecute(object parameter)
+        {
+            return CanExecute();
+        }
+
+        void ICommand.Execute(object parameter)
+        {
+            Execute();
+        }
+    }
+}
