@@ -42,7 +42,7 @@ namespace Fun_Math
             // Saved here so OnNavigatedTo can restore it when the page is shown again.
             PhoneApplicationService.Current.State["CustomData"] = GameControl.Model.Data;
             SettingsModel.GetInstance().DeletedPhotoHashCodes = GameModel.DeletedPhotoHashCodes;
-            SettingsModel.GetInstance().DeletedPhotoHashCodes = GameModel.DeletedPhotoHashCodes;
+            SettingsModel.GetInstance().DeletedSongHashCodes = GameModel.DeletedSongHashCodes;
             // Music started on this page is stopped when the user leaves it.
             GameModel.StopSong();
         }

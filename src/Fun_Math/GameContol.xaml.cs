@@ -15,6 +15,7 @@ namespace Fun_Math
             InitializeComponent();
 
             Model = new GameModel(this);
+            GlobalModels.GameModel = Model;
             DataContext = Model;
         }
 

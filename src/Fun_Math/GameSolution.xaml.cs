@@ -13,7 +13,7 @@ namespace Fun_Math
         protected override void OnNavigatedTo(System.Windows.Navigation.NavigationEventArgs e)
         {
             base.OnNavigatedTo(e);
-            DataContext =  GlobalModels.GameModel.SolutionModel;
+            DataContext =  GlobalModels.GameModel.Solution;
         }
 
         /// <summary>
@@ -28,10 +28,10 @@ namespace Fun_Math
                 var opString = mathOp.Op;
 
                 // Ordinal comparison, so the match is exact and case sensitive.
-                if (string.CompareOrdinal(opString, GlobalModels.GameModel.SolutionModel.Op) == 0)
+                if (string.CompareOrdinal(opString, GlobalModels.GameModel.Solution.Op) == 0)
                     opString = "none";
 
-                GlobalModels.GameModel.SolutionModel.OpClick(opString);
+                GlobalModels.GameModel.Solution.OpClick(opString);
         }
     }
 }

@@ -19,7 +19,16 @@ namespace Fun_Math
 
         public SolutionInput Input1 { get; set; }
         public SolutionInput Input2 { get; set; }
-        public string Op { get; set; }
+        private string _op;
+        public string Op
+        {
+            get { return _op; }
+            set
+            {
+                _op = value;
+                RaisePropertyChanged(() => Op);
+            }
+        }
         public GameInput Result { get; set; }
 
 

@@ -20,6 +20,36 @@ namespace MathOps
             set;
         }
 
+        private void EasyClick(object sender, RoutedEventArgs e)
+        {
+            MenuCommands.Easy();
+        }
+
+        private void HardClick(object sender, RoutedEventArgs e)
+        {
+            MenuCommands.Hard();
+        }
+
+        private void AdvancedClick(object sender, RoutedEventArgs e)
+        {
+            MenuCommands.Advanced();
+        }
+
+        private void CustomClick(object sender, RoutedEventArgs e)
+        {
+            MenuCommands.Custom();
+        }
+
+        private void SettingsClick(object sender, RoutedEventArgs e)
+        {
+            MenuCommands.Settings();
+        }
+
+        private void HelpClick(object sender, RoutedEventArgs e)
+        {
+            MenuCommands.Hint();
+        }
+
         private void ReviewAndComments(object sender, RoutedEventArgs e)
         {
             // Opens the phone's store review page for this app. The app may be deactivated while

@@ -40,6 +40,12 @@ namespace MathOps
                   new Uri("/Advanced.xaml", UriKind.Relative));
         }
 
+        public void Custom()
+        {
+            ApplicationPage.NavigationService.Navigate(
+                  new Uri("/Custom.xaml", UriKind.Relative));
+        }
+
         public void Main()
         {
             ApplicationPage.NavigationService.Navigate(
@@ -55,7 +61,7 @@ namespace MathOps
         public void Hint()
         {
             ApplicationPage.NavigationService.Navigate(
-                  new Uri("/HintPage.xaml", UriKind.Relative));
+                  new Uri("/HelpPage.xaml", UriKind.Relative));
         }
     }
 }
