@@ -17,7 +17,14 @@ namespace MVVMHelpers
             _canExecute = canExecute;
         }
 
-        public event EventHandler CanExecuteChanged;
+        /// <summary>
+        /// The check is read on each Execute, so there is no change to announce.
+        /// </summary>
+        public event EventHandler CanExecuteChanged
+        {
+            add { }
+            remove { }
+        }
 
         public bool CanExecute()
         {

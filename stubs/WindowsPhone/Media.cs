@@ -6,15 +6,11 @@ namespace System.Windows.Media
     {
     }
 
-    public class Brush : DependencyObject
+    public class SolidColorBrush : DependencyObject
     {
     }
 
-    public class SolidColorBrush : Brush
-    {
-    }
-
-    public class ImageBrush : Brush
+    public class ImageBrush : DependencyObject
     {
         public ImageSource ImageSource { get; set; }
     }
