@@ -16,6 +16,10 @@ namespace Fun_Math.Tests
     {
         private static readonly string Src = FindSrc();
 
+        private static readonly XNamespace MsBuild = "http://schemas.microsoft.com/developer/msbuild/2003";
+
+        private static readonly XDocument AppProject = XDocument.Load(Path.Combine(Src, "Fun_Math", "Fun_Math.csproj"));
+
         private static string FindSrc()
         {
             var dir = new DirectoryInfo(AppContext.BaseDirectory);
@@ -29,10 +33,8 @@ namespace Fun_Math.Tests
         /// </summary>
         private static string[] AppPages()
         {
-            XNamespace msbuild = "http://schemas.microsoft.com/developer/msbuild/2003";
-            var project = XDocument.Load(Path.Combine(Src, "Fun_Math", "Fun_Math.csproj"));
-            return project.Descendants(msbuild + "Page")
-                .Select(page => "/" + ((string)page.Element(msbuild + "Link") ?? (string)page.Attribute("Include")).Replace('\\', '/'))
+            return AppProject.Descendants(MsBuild + "Page")
+                .Select(page => "/" + ((string)page.Element(MsBuild + "Link") ?? (string)page.Attribute("Include")).Replace('\\', '/'))
                 .ToArray();
         }
 
@@ -54,10 +56,8 @@ namespace Fun_Math.Tests
         [Fact]
         public void TheAppProjectHoldsEveryFileItNamesAndStartsOnOneOfItsPages()
         {
-            XNamespace msbuild = "http://schemas.microsoft.com/developer/msbuild/2003";
             var appFolder = Path.Combine(Src, "Fun_Math");
-            var project = XDocument.Load(Path.Combine(appFolder, "Fun_Math.csproj"));
-            foreach (var item in project.Root.Elements(msbuild + "ItemGroup").Elements().Where(e => e.Name.LocalName != "Reference"))
+            foreach (var item in AppProject.Root.Elements(MsBuild + "ItemGroup").Elements().Where(e => e.Name.LocalName != "Reference"))
                 Assert.True(File.Exists(Path.Combine(appFolder, ((string)item.Attribute("Include")).Replace('\\', '/'))), (string)item.Attribute("Include"));
 
             var manifest = XDocument.Load(Path.Combine(appFolder, "Properties", "WMAppManifest.xml"));
@@ -91,6 +91,7 @@ namespace Fun_Math.Tests
         public void EveryXamlFindsItsClassAndHandlersInItsCodeBehind()
         {
             var xamlFiles = Directory.GetFiles(Src, "*.xaml", SearchOption.AllDirectories);
+            var pages = AppPages();
             Assert.Contains(Path.Combine(Src, "Fun_Math", "App.xaml"), xamlFiles);
             foreach (var xamlFile in xamlFiles)
             {
@@ -102,7 +103,7 @@ namespace Fun_Math.Tests
                 Assert.Contains("partial class " + fullName.Groups[2].Value + " ", code);
 
                 foreach (Match link in Regex.Matches(xaml, "NavigateUri=\"([^\"]+)\""))
-                    Assert.Contains(link.Groups[1].Value, AppPages());
+                    Assert.Contains(link.Groups[1].Value, pages);
                 foreach (Match handler in Regex.Matches(xaml, "\\s(?:Click|TextChanged|Launching|Closing|Activated|Deactivated)=\"(\\w+)\""))
                     Assert.Matches("void " + handler.Groups[1].Value + "\\(object sender, \\w+ e\\)", code);
             }
