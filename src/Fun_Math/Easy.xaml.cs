@@ -68,7 +68,7 @@ namespace Fun_Math
             SettingsModel.GetInstance().DeletedPhotoHashCodes = GameModel.DeletedPhotoHashCodes;
             SettingsModel.GetInstance().DeletedSongHashCodes = GameModel.DeletedSongHashCodes;
             // Assigning the same list again triggers another store and save, since
-            // AddOrUpdateValue compares by reference.
+            // AddOrUpdateValue always counts a list as changed.
             SettingsModel.GetInstance().DeletedPhotoHashCodes = GameModel.DeletedPhotoHashCodes;
             GameModel.StopSong();
         }

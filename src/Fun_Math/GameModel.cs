@@ -654,8 +654,8 @@ namespace Fun_Math
 				// AllInputsUsed is true while the solution is shown.
 				Value1.IsEnabled = Value2.IsEnabled = Value3.IsEnabled = Value4.IsEnabled = false;
 				int result = Settings.FinalResult;
-				// Int32.Parse throws on empty or non-numeric input; the empty catch below then
-				// leaves the inputs disabled and shows no results.
+				// Int32.Parse throws on empty or non-numeric input; the catch below then enables
+				// the inputs again and says so.
 				Results = Solutions.GetResults(Int32.Parse(Value1.Input), Int32.Parse(Value2.Input), Int32.Parse(Value3.Input), Int32.Parse(Value4.Input), result);
 				if (IsCustom)
 				{
@@ -663,8 +663,10 @@ namespace Fun_Math
 				}
 				UpdateLines();
 			}
-			catch
+			catch (Exception ex)
 			{
+				Value1.IsEnabled = Value2.IsEnabled = Value3.IsEnabled = Value4.IsEnabled = true;
+				MessageBox.Show("Please enter numbers in all 4 boxes or " + ex.Message);
 			}
 		}
 

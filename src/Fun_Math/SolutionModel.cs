@@ -111,8 +111,8 @@ namespace Fun_Math
       
                 }
                 else if (TransientResult2.Input1.GameInput == null ||
-                            Input1.GameInput == TransientResult1.Result ||
-                            Input2.GameInput == TransientResult1.Result)
+                            Input1.GameInput == TransientResult2.Result ||
+                            Input2.GameInput == TransientResult2.Result)
                 {
                     UpdateTransientResult(TransientResult2);
                 }

@@ -29,7 +29,7 @@ namespace MathOps
 
         /// <summary>
         /// Returns the usable operations missing from RequiredOps; with two required ops the two
-        /// slots hold the other two, and with none required both slots hold Add and Sub.
+        /// slots hold the other two, and with none required they hold Add and Div.
         /// </summary>
         public Operand[] NotUsed
         {
@@ -39,7 +39,7 @@ namespace MathOps
 
                 // Re-evaluated lazily on each Contains call below, so RequiredOps must be non-null
                 // whenever NotUsed is read.
-                var used = Usable.Where(op => !RequiredOps.Contains(op));
+                var used = Usable.Where(op => RequiredOps.Contains(op));
                 _notUsed[0] = Usable.FirstOrDefault(op => !used.Contains(op));
                 _notUsed[1] = Usable.LastOrDefault(op => !used.Contains(op));
 

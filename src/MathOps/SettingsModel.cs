@@ -69,8 +69,9 @@ namespace MathOps
             // If the key exists
             if (settings.Contains(Key))
             {
-                // If the value has changed
-                if (settings[Key] != value)
+                // If the value has changed; a list may have been changed in place, so it always
+                // counts as changed.
+                if (!Equals(settings[Key], value) || value is System.Collections.ICollection)
                 {
                     // Store the new value
                     settings[Key] = value;

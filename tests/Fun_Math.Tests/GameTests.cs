@@ -87,6 +87,7 @@ namespace Fun_Math.Tests
             var hardResults = Solutions.GetResults(hard[0], hard[1], hard[2], hard[3], 24);
             Assert.NotEmpty(hardResults);
             Assert.All(hardResults, r => Assert.True(r.Contains(new[] { Operand.Mul, Operand.Div }), r.ToString()));
+            Assert.Equal(new[] { Operand.Add, Operand.Sub }, new HardGenerator().NotUsed);
 
             SettingsModel.GetInstance().IncludeNumber = "7";
             Assert.Equal(7, Numbers(Level(new EasyGenerator()))[3]);
@@ -213,6 +214,9 @@ namespace Fun_Math.Tests
             Assert.Equal(30, settings.FinalResult);
             Assert.Equal("FUN MATH - MAKE 30", settings.TitleText);
             Assert.Contains("TitleText", changed);
+            changed.Clear();
+            settings.FinalResult = 30;
+            Assert.Empty(changed);
             var model = Custom("5", "5", "5", "5");
             model.SolveItCommand.Execute();
             Assert.Contains("(5/5+5)x5", model.Results.Select(r => r.ToString()));
