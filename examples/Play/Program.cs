@@ -79,8 +79,9 @@ namespace Play
                             model.ToggleEditMode();
                             break;
                         case "type":
-                            if (i + 2 < words.Length && Tile(model, words[i + 1]) != null && Tile(model, words[i + 1]).IsInEditMode)
-                                Tile(model, words[i + 1]).Input = words[i + 2];
+                            var tile = i + 2 < words.Length ? Tile(model, words[i + 1]) : null;
+                            if (tile != null && tile.IsInEditMode)
+                                tile.Input = words[i + 2];
                             else
                                 Console.WriteLine("type takes a tile 1-4 in edit mode and a number");
                             i += 2;
