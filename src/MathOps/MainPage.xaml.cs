@@ -47,7 +47,7 @@ namespace MathOps
 
         private void HelpClick(object sender, RoutedEventArgs e)
         {
-            MenuCommands.Hint();
+            MenuCommands.Help();
         }
 
         private void ReviewAndComments(object sender, RoutedEventArgs e)

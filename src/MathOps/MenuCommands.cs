@@ -58,7 +58,7 @@ namespace MathOps
                   new Uri("/SettingsPage.xaml", UriKind.Relative));
         }
 
-        public void Hint()
+        public void Help()
         {
             ApplicationPage.NavigationService.Navigate(
                   new Uri("/HelpPage.xaml", UriKind.Relative));

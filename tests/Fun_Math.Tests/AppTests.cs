@@ -46,7 +46,7 @@ namespace Fun_Math.Tests
             var pages = AppPages();
 
             foreach (var command in new Action[] { menuCommands.Easy, menuCommands.Hard, menuCommands.Advanced, menuCommands.Custom,
-                menuCommands.Settings, menuCommands.Hint, menuCommands.Main })
+                menuCommands.Settings, menuCommands.Help, menuCommands.Main })
             {
                 command();
                 Assert.Contains(page.NavigationService.Source.OriginalString, pages);
