@@ -110,19 +110,19 @@ namespace Fun_Math
 		/// </summary>
 		private static string GetNumberString(int number)
 		{
-			var n = string.Empty;
+			var prefix = string.Empty;
 			if (number >= 1000)
 			{
 				number = number % 100;
-				n = "*";
+				prefix = "*";
 			} 
 			else if (number >= 100)
 			{
 				number = number % 100;
-				n = "+";
+				prefix = "+";
 			}
 
-			return string.Format("{0}{1}", n, number);
+			return string.Format("{0}{1}", prefix, number);
 		}
 
 		public string ProblemsSolvedToday
@@ -257,8 +257,7 @@ namespace Fun_Math
 				if (_photos == null)
 				{
 					// The queue value is read before any media library is opened.
-					var x = MediaPlayer.Queue;
-					x.ToString();
+					MediaPlayer.Queue.ToString();
 					MediaLibrary mediaLibrary = null;
 					// When several local-device sources exist, the albums of the last one are
 					// kept; if none exists, _photos stays null and is looked up again on the next
@@ -309,7 +308,7 @@ namespace Fun_Math
 				try
 				{
 					var songHashCode = Songs[idx].GetHashCode();
-					var x = DeletedSongHashCodes.First(i => i == songHashCode);
+					DeletedSongHashCodes.First(i => i == songHashCode);
 				}
 				catch (Exception)
 				{
@@ -392,32 +391,32 @@ namespace Fun_Math
 				try
 				{
 					int loopCount = 0;
+					int albumTries = 0;
 					int albumIdx = 0;
 					int pictureIdx = 0;
-					int otherIdx = 0;
 					bool foundPicture = false;
 					do
 					{
+						albumTries = 0;
 						albumIdx = 0;
-						pictureIdx = 0;
 						// Up to 10 random album picks looking for one with pictures; if all 10 are
 						// empty, the last pick is used and its empty Pictures count makes the next
 						// Random.Next return 0.
-						while (albumIdx < 10)
+						while (albumTries < 10)
 						{
-							pictureIdx = GameModel.Random.Next(0, Photos.Count());
-							albumIdx++;
-							if (Photos[pictureIdx].Pictures.Count != 0)
+							albumIdx = GameModel.Random.Next(0, Photos.Count());
+							albumTries++;
+							if (Photos[albumIdx].Pictures.Count != 0)
 							{
 								break;
 							}
 						}
-						otherIdx = GameModel.Random.Next(0, Photos[pictureIdx].Pictures.Count);
-						CurrentPhotoHashCode = Photos[pictureIdx].Pictures[otherIdx].GetHashCode();
+						pictureIdx = GameModel.Random.Next(0, Photos[albumIdx].Pictures.Count);
+						CurrentPhotoHashCode = Photos[albumIdx].Pictures[pictureIdx].GetHashCode();
 						
 						try
 						{
-							var x = DeletedPhotoHashCodes.First(i => i == CurrentPhotoHashCode);
+							DeletedPhotoHashCodes.First(i => i == CurrentPhotoHashCode);
 						}
 						catch (Exception)
 						{
@@ -430,7 +429,7 @@ namespace Fun_Math
 					{
 						var brush = new System.Windows.Media.ImageBrush();
 						var myBitmapImage = new System.Windows.Media.Imaging.BitmapImage();
-						myBitmapImage.SetSource(Photos[pictureIdx].Pictures[otherIdx].GetImage());
+						myBitmapImage.SetSource(Photos[albumIdx].Pictures[pictureIdx].GetImage());
 						brush.ImageSource = myBitmapImage;
 						_backGroundImage = brush;
 						return brush;
@@ -716,14 +715,14 @@ namespace Fun_Math
 
 				GameInput gameInput = null;
 
-				var trueCount = 0;
-				if (!Value1.IsEnabled) trueCount++;
-				if (!Value2.IsEnabled) trueCount++;
-				if (!Value3.IsEnabled) trueCount++;
-				if (!Value4.IsEnabled) trueCount++;
+				var usedCount = 0;
+				if (!Value1.IsEnabled) usedCount++;
+				if (!Value2.IsEnabled) usedCount++;
+				if (!Value3.IsEnabled) usedCount++;
+				if (!Value4.IsEnabled) usedCount++;
 
 				// Once two inputs have been used there is nothing left to hint.
-				if (trueCount >= 2)
+				if (usedCount >= 2)
 				{
 				    MessageBox.Show("No hints to show. Click on the check mark to see the solution.");
 				    return;
