@@ -135,7 +135,7 @@ namespace Fun_Math
 			get { return string.Format("{0}/{1}", GetNumberString(ATSolvedWithNoHints + ATSolvedWithOneHint + ATSolvedWithTwoHints), GetNumberString(ATTotalProblems)); }
 		}
 
-		private const double LineWidth = 180L;
+		private const double LineWidth = 180;
 
 		/// <summary>
 		/// Scales a count to a bar length out of LineWidth; for example 3 of 12 gives 3 * 180 / 12
@@ -155,18 +155,18 @@ namespace Fun_Math
 
 		public double Hint1EndPoint
 		{
-			get { return GetWidth(SolvedWithOneHint, TotalProblems, 0L); }
+			get { return GetWidth(SolvedWithOneHint, TotalProblems, 0); }
 		}
 		public double Hint2EndPoint
 		{
-			get { return GetWidth(SolvedWithTwoHints, TotalProblems, 0L); }
+			get { return GetWidth(SolvedWithTwoHints, TotalProblems, 0); }
 		}
 		/// <summary>
 		/// Failures are problems counted but not solved at any hint level.
 		/// </summary>
 		public double FailureEndPoint
 		{
-			get { return GetWidth(TotalProblems - SolvedWithNoHints - SolvedWithOneHint - SolvedWithTwoHints, TotalProblems, 0L); }
+			get { return GetWidth(TotalProblems - SolvedWithNoHints - SolvedWithOneHint - SolvedWithTwoHints, TotalProblems, 0); }
 		}
 
 		public double ATSuccessEndPoint
@@ -176,15 +176,15 @@ namespace Fun_Math
 
 		public double ATHint1EndPoint
 		{
-			get { return GetWidth(ATSolvedWithOneHint, ATTotalProblems, 0L); }
+			get { return GetWidth(ATSolvedWithOneHint, ATTotalProblems, 0); }
 		}
 		public double ATHint2EndPoint
 		{
-			get { return GetWidth(ATSolvedWithTwoHints, ATTotalProblems, 0L); }
+			get { return GetWidth(ATSolvedWithTwoHints, ATTotalProblems, 0); }
 		}
 		public double ATFailureEndPoint
 		{
-			get { return GetWidth(ATTotalProblems - ATSolvedWithNoHints - ATSolvedWithOneHint - ATSolvedWithTwoHints, ATTotalProblems, 0L); }
+			get { return GetWidth(ATTotalProblems - ATSolvedWithNoHints - ATSolvedWithOneHint - ATSolvedWithTwoHints, ATTotalProblems, 0); }
 		}
 
 		public static List<int> DeletedPhotoHashCodes = new List<int>();
