@@ -86,13 +86,13 @@ namespace MathOps
                 }
 
                 //Solutions of the type ( ((v1op1v2)op2v3)op3v4
-                var opx = GetOperations(op1.Result, v3);
+                var opsWithV3 = GetOperations(op1.Result, v3);
 
-                foreach (var op2 in opx)
+                foreach (var op2 in opsWithV3)
                 {
-                    var ops2_34 = GetOperations(op2.Result, v4);
+                    var opsWithV4 = GetOperations(op2.Result, v4);
 
-                    foreach (var op3 in ops2_34)
+                    foreach (var op3 in opsWithV4)
                     {
                         res.Add(new OperationsResult
                         {
